@@ -1,0 +1,149 @@
+// One test a job of ../shared/jobs.md, on the scene that the example builds, with the rules each rests on.
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class JobTests
+{
+    // The handlers keep the first instance and the engine's state is static: one scene a run.
+    static readonly Scene S = Scene.Build();
+    static PlayAreaManager Area => PlayAreaManager.Instance;
+
+    public JobTests()
+    {
+        DataHandler.GameOver = DataHandler.GamePause = false;
+        DataHandler.RemainingFuel = DataHandler.TruckHealth = 1f;
+        DataHandler.RemainingBoost = 0f;
+        S.Truck.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        Engine.Step();
+    }
+
+    [Fact]
+    public void ScoreIsTheFurthestDistanceFromTheStart()
+    {
+        S.Truck.transform.position = new Vector3(10, 0, 0);
+        S.Truck.GetComponent<ScoreHandler>().ResetScore();
+        S.Truck.transform.position = new Vector3(60.9f, 0, 0);
+        Engine.Step();
+        Assert.Equal("50", Area._ScoreText.text);
+        S.Truck.transform.position = new Vector3(30, 0, 0);
+        Engine.Step();
+        Assert.Equal("50", Area._ScoreText.text);
+        Assert.Equal(50.9f, S.Truck.GetComponent<ScoreHandler>().DistanceTravel, 3);
+        S.Truck.transform.position = new Vector3(80, 0, 0);
+        DataHandler.GamePause = true;
+        Engine.Step();
+        Assert.Equal("50", Area._ScoreText.text);
+        DataHandler.GamePause = false;
+        Engine.Step();
+        Assert.Equal("70", Area._ScoreText.text);
+    }
+
+    [Fact]
+    public void StarIsHiddenCountedAndPlaysItsEffectWhereItWas()
+    {
+        var star = Scene.Thing("Star", 7, "Star");
+        int stars = Area._StarCount;
+        S.Detector.SendMessage("OnTriggerEnter", star);
+        Assert.False(star.gameObject.activeSelf);
+        Assert.Equal(stars + 1, Area._StarCount);
+        Assert.True(ParticleManager._Instance._StarsParticle.isPlaying);
+        Assert.Equal(star.transform.position, ParticleManager._Instance._StarsParticle.transform.position);
+    }
+
+    [Fact]
+    public void CheckpointIsSavedOnceAndShowsItsEffectFromTheSecondOn()
+    {
+        var first = Scene.Thing("CheckPoint", 20, "CheckPoint");
+        var second = Scene.Thing("CheckPoint", 40, "CheckPoint");
+        var effect = ParticleManager._Instance._CheckPointParticle;
+        S.Top.SendMessage("OnTriggerEnter", first);
+        Assert.False(first.enabled);
+        Assert.Equal(first.transform.position, Area.CurTrackData.LatestCheckPoint);
+        Assert.False(effect.isPlaying);
+        S.Top.SendMessage("OnTriggerEnter", second);
+        Assert.Equal(second.transform.position, Area.CurTrackData.LatestCheckPoint);
+        Assert.True(effect.isPlaying);
+        Assert.Equal(new Vector3(40, S.Top.transform.position.y, 0), effect.transform.position);
+    }
+
+    [Fact]
+    public void TopCountsDynamicAndUntaggedHitsAndBottomCountsLayer12()
+    {
+        int crashes = Area._CrashCount;
+        foreach (var tag in new[] { "DynamicObject", "Untagged", "DT", "DTR", "Particle" })
+            S.Top.SendMessage("OnTriggerEnter", Scene.Thing("Hit", 0, tag));
+        Assert.Equal(crashes + 2, Area._CrashCount);
+        S.Bottom.SendMessage("OnTriggerEnter", Scene.Thing("Path", 0, layer: 12));
+        S.Bottom.SendMessage("OnTriggerEnter", Scene.Thing("Ground", 0, layer: 8));
+        Assert.Equal(crashes + 3, Area._CrashCount);
+    }
+
+    [Fact]
+    public void AfterGameOverStarsCheckpointsAndCrashesDoNotReact()
+    {
+        DataHandler.GameOver = true;
+        int stars = Area._StarCount, crashes = Area._CrashCount;
+        var star = Scene.Thing("Star", 0, "Star");
+        var checkpoint = Scene.Thing("CheckPoint", 0, "CheckPoint");
+        S.Detector.SendMessage("OnTriggerEnter", star);
+        S.Top.SendMessage("OnTriggerEnter", checkpoint);
+        S.Top.SendMessage("OnTriggerEnter", Scene.Thing("Rock", 0));
+        S.Bottom.SendMessage("OnTriggerEnter", Scene.Thing("Path", 0, layer: 12));
+        Assert.True(star.gameObject.activeSelf);
+        Assert.True(checkpoint.enabled);
+        Assert.Equal(stars, Area._StarCount);
+        Assert.Equal(crashes, Area._CrashCount);
+    }
+
+    [Fact]
+    public void DriverLeansWhileAControlIsHeldAndDriftsBackWhenNoneIs()
+    {
+        var animator = PlayerController.Instance._maPlayerClip;
+        InputHandler.instance.mbRotateForward = true;
+        Engine.Step(20);
+        Assert.InRange(animator.GetFloat("Direction"), 1f, 1.27f);
+        InputHandler.instance.mbRotateForward = false;
+        InputHandler.instance.mbRotateBackward = true;
+        Engine.Step(40);
+        Assert.InRange(animator.GetFloat("Direction"), -1.27f, -1f);
+        InputHandler.instance.mbRotateBackward = false;
+        Engine.Step(40);
+        Assert.InRange(animator.GetFloat("Direction"), -0.11f, 0.11f);
+    }
+
+    [Fact]
+    public void ObstacleMovesAlongItsAxisAndTurnsAtTheEdges()
+    {
+        var obstacle = new GameObject("MovingCar");
+        var translate = obstacle.AddComponent<SimpleTranslate>();
+        translate._Axis = eLocalAxis.z;
+        translate._LocalSpace = false;
+        Engine.Step(10);
+        Assert.Equal(1f, obstacle.transform.position.z, 3);
+        obstacle.SendMessage("OnTriggerEnter", Scene.Thing("MCRightCollider", 0));
+        Engine.Step(5);
+        Assert.Equal(0.5f, obstacle.transform.position.z, 3);
+        obstacle.SendMessage("OnTriggerEnter", Scene.Thing("MCLeftCollider", 0));
+        Engine.Step(5);
+        Assert.Equal(1f, obstacle.transform.position.z, 3);
+    }
+
+    [Fact]
+    public void ExplosionPushesAndSpinsBodiesInItsRadiusThenIsGone()
+    {
+        var crate = Scene.Thing("Crate", 1002).gameObject.AddComponent<Rigidbody>();
+        var explosion = new GameObject("Explosion");
+        explosion.transform.position = new Vector3(1000, 0, 0);
+        var blast = explosion.AddComponent<Explosionscript>();
+        blast.radius = 5;
+        blast.power = 10;
+        blast.DestroyTime = 0.5f;
+        Engine.Step();
+        Assert.True(crate.velocity.x > 0);
+        Assert.NotEqual(Vector3.zero, crate.angularVelocity);
+        Engine.Step(30);
+        Assert.False(explosion);
+    }
+}
