@@ -17,6 +17,10 @@ public class BoostHandler : MonoBehaviour {
     private bool mbHeadStartBoost;
     private CarController mScrCarControllerInstance;
 
+    void Awake() {
+        Instance = this;
+    }
+
     // Use this for initialization
     void Start() {
         mScrCarControllerInstance = CarController.Inctance;

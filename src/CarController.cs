@@ -12,4 +12,9 @@ public class CarController : MonoBehaviour {
     void Awake() {
         Inctance = this;
     }
+
+    // Hands the normal limits to the BoostHandler, so a boost or head start ends on them.
+    void Start() {
+        BoostHandler.Instance.NormalSpeed(_MaxTorque, _MaxForwardSpeed);
+    }
 }

@@ -16,6 +16,10 @@ public class CarDamageHandler : MonoBehaviour {
     private int miCoinCountForHealth;
     private float speed = 35.0f;
     private bool CanBeCollide = true;
+    void Awake() {
+        Instance = this;
+    }
+
     // Use this for initialization
     void Start() {
         mScrCarControllerInstance = CarController.Inctance;

@@ -17,6 +17,11 @@ public class FuelHandler : MonoBehaviour {
 
     #region Base_Funtions
 
+    void Awake()
+    {
+        Instance = this;
+    }
+
     void Start()
     {
         mScrCarControllerInstance = CarController.Inctance;

@@ -15,6 +15,11 @@ public class PlayAreaManager : MonoBehaviour {
         Instance = this;
     }
 
+    // The race starts with the play area, and with it the fuel drain.
+    void Start() {
+        DataHandler.StartFuelDraining = true;
+    }
+
     public void UpdateCrashCount() {
         _CrashCount++;
     }

@@ -27,6 +27,11 @@ public class ScoreHandler : MonoBehaviour {
 
     #region Base_Functions
 
+    void Awake()
+    {
+        Instance = this;
+    }
+
     void Start()
     {
         _Car = transform;

@@ -41,6 +41,47 @@ public class JobTests
     }
 
     [Fact]
+    public void FuelDrainsFromTheStartAndAnEmptyTankEndsTheGameOnceTheTruckSlowsBelowHalf()
+    {
+        var truck = S.Truck.GetComponent<Rigidbody>();
+        Assert.True(DataHandler.StartFuelDraining);
+        DataHandler.RemainingFuel = 0f;
+        truck.velocity = new Vector3(0.5f, 0, 0);
+        Engine.Step();
+        Assert.False(DataHandler.GameOver);
+        truck.velocity = new Vector3(0.4f, 0, 0);
+        Engine.Step();
+        Assert.True(DataHandler.GameOver);
+        Assert.True(FuelHandler.Instance._FuelOver);
+        FuelHandler.Instance.ResetFuel();
+        Assert.Equal(1f, DataHandler.RemainingFuel);
+        Assert.False(FuelHandler.Instance._FuelOver);
+    }
+
+    [Fact]
+    public void BoostRaisesTheLimitsAndAnEmptyReserveGivesTheTrucksOwnBack()
+    {
+        var car = CarController.Inctance;
+        BoostHandler.Instance.BoostRemaining = 0.1f;
+        BoostHandler.Instance.Boost();
+        Assert.Equal((120f, 65f), (car._MaxForwardSpeed, car._MaxTorque));
+        BoostHandler.Instance.ResetBoost();
+        BoostHandler.Instance.Boost();
+        Assert.Equal((80f, 45f), (car._MaxForwardSpeed, car._MaxTorque));
+    }
+
+    [Fact]
+    public void HeadStartLastsJustOverASecondThenTheTrucksOwnLimitsComeBack()
+    {
+        var car = CarController.Inctance;
+        BoostHandler.Instance.HeadStartBoost();
+        Engine.Step(45);
+        Assert.Equal((170f, 90f), (car._MaxForwardSpeed, car._MaxTorque));
+        Engine.Step(10);
+        Assert.Equal((80f, 45f), (car._MaxForwardSpeed, car._MaxTorque));
+    }
+
+    [Fact]
     public void StarIsHiddenCountedAndPlaysItsEffectWhereItWas()
     {
         var star = Scene.Thing("Star", 7, "Star");
