@@ -9,7 +9,7 @@ public class BoostHandler : MonoBehaviour {
 	
     private static BoostHandler mScrBoostHandlerInstance = null;
     private float mfRemainingBoostTime;
-    private float mfBoostDecreasingFactor;
+    private float mfBoostDecreasingFactor = 1f;
     private float mfCarNormalSpeed;
     private float mfCarNormalAcc;
 

@@ -34,7 +34,7 @@ public class CarDamageHandler : MonoBehaviour {
         {
             StartCoroutine(WaitForCollision());
             CanBeCollide = false;
-            DataHandler.TruckHealth -= mfDamageFactor;
+            DataHandler.TruckHealth -= mfResistanceFactor;
             // Health stays in the range 0 to 1, so a hit larger than the remaining health lands
             // exactly on 0 and ends the game.
             DataHandler.TruckHealth = Mathf.Clamp01(DataHandler.TruckHealth);

@@ -5,7 +5,7 @@ public class FuelHandler : MonoBehaviour {
     #region Inhanced_Variables
 
     public bool _FuelOver;
-    private float mfFuelDecreasingFactor;
+    private float mfFuelDecreasingFactor = 0.01f;
     private static FuelHandler mScrFueHandlerInstance = null;
     private CarController mScrCarControllerInstance;
     private Rigidbody mCar;

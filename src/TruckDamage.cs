@@ -6,7 +6,7 @@ public class TruckDamage : MonoBehaviour {
     /// <summary>
     /// Only logs the hit and changes no game state.
     /// </summary>
-    void OnEnterCollision(Collision other)
+    void OnCollisionEnter(Collision other)
     {
         Debug.Log("Car Body Hitted.....");
     }

@@ -1,4 +1,6 @@
 // One test a job of ../shared/jobs.md, on the scene that the example builds, with the rules each rests on.
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +47,13 @@ public class JobTests
     {
         var truck = S.Truck.GetComponent<Rigidbody>();
         Assert.True(DataHandler.StartFuelDraining);
+        float fuel = DataHandler.RemainingFuel;
+        Engine.Step(50);
+        Assert.Equal(fuel - 0.01f, DataHandler.RemainingFuel, 4);
+        DataHandler.GamePause = true;
+        Engine.Step(10);
+        Assert.Equal(fuel - 0.01f, DataHandler.RemainingFuel, 4);
+        DataHandler.GamePause = false;
         DataHandler.RemainingFuel = 0f;
         truck.velocity = new Vector3(0.5f, 0, 0);
         Engine.Step();
@@ -59,15 +68,21 @@ public class JobTests
     }
 
     [Fact]
-    public void BoostRaisesTheLimitsAndAnEmptyReserveGivesTheTrucksOwnBack()
+    public void BoostRaisesTheLimitsUntilTheReserveRunsOutThenGivesTheTrucksOwnBack()
     {
+        var boost = BoostHandler.Instance;
         var car = CarController.Inctance;
-        BoostHandler.Instance.BoostRemaining = 0.1f;
-        BoostHandler.Instance.Boost();
+        boost.BoostRemaining = 0.05f;
+        boost.BoostRemaining = 0.05f;
+        Assert.Equal(0.1f, DataHandler.RemainingBoost, 4);
+        boost.Boost();
         Assert.Equal((120f, 65f), (car._MaxForwardSpeed, car._MaxTorque));
-        BoostHandler.Instance.ResetBoost();
-        BoostHandler.Instance.Boost();
+        Assert.Equal(0.08f, DataHandler.RemainingBoost, 4);
+        for (int i = 0; i < 6; i++) { boost.Boost(); Engine.Step(); }
         Assert.Equal((80f, 45f), (car._MaxForwardSpeed, car._MaxTorque));
+        boost.BoostRemaining = 1f;
+        boost.ResetBoost();
+        Assert.Equal(0f, DataHandler.RemainingBoost);
     }
 
     [Fact]
@@ -79,6 +94,21 @@ public class JobTests
         Assert.Equal((170f, 90f), (car._MaxForwardSpeed, car._MaxTorque));
         Engine.Step(10);
         Assert.Equal((80f, 45f), (car._MaxForwardSpeed, car._MaxTorque));
+    }
+
+    [Fact]
+    public void HitsCostHealthAtMostOnceATenthOfASecondAndNoHealthEndsTheGame()
+    {
+        var rock = Scene.Thing("Rock", 0);
+        Engine.Step(6);
+        S.Truck.SendMessage("OnTriggerEnter", rock);
+        S.Truck.SendMessage("OnTriggerEnter", rock);
+        Assert.Equal(0.95f, DataHandler.TruckHealth, 4);
+        Engine.Step(6);
+        DataHandler.TruckHealth = 0.03f;
+        S.Truck.SendMessage("OnTriggerEnter", rock);
+        Assert.Equal(0f, DataHandler.TruckHealth);
+        Assert.True(DataHandler.GameOver);
     }
 
     [Fact]
@@ -186,5 +216,16 @@ public class JobTests
         Assert.NotEqual(Vector3.zero, crate.angularVelocity);
         Engine.Step(30);
         Assert.False(explosion);
+    }
+
+    [Fact]
+    public void BodyHitIsLogged()
+    {
+        var log = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(log);
+        S.Truck.SendMessage("OnCollisionEnter", new Collision());
+        Console.SetOut(console);
+        Assert.Contains("Car Body Hitted.....", log.ToString());
     }
 }
