@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class BottomCollider : MonoBehaviour {
 	
-	public BottomCollider()
-	{}
     private void OnTriggerEnter(Collider other) {
         if (!DataHandler.GameOver)
         {

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class CollectableDetector : MonoBehaviour {
 	
-	public CollectableDetector()
-	{}
     void OnTriggerEnter(Collider other) {
         if (!DataHandler.GameOver) {
             // Every object that enters is hidden and scored as a star, so this trigger should
